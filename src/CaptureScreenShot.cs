@@ -3,8 +3,8 @@ using System.IO;
 using UnityEngine;
 
 /// <summary>
-/// Hides the on-screen controls, waits for a captured image file to appear, then shows the controls
-/// again.
+/// Hides the on-screen controls, saves the rendered frame as image.png in persistentDataPath, waits
+/// for the file to appear, then shows the controls again.
 /// </summary>
 public class CaptureScreenShot : MonoBehaviour
 {
@@ -48,6 +48,7 @@ public class CaptureScreenShot : MonoBehaviour
 
         // Delete old one
         File.Delete(imgPath);
+        ScreenCapture.CaptureScreenshot("image.png");
 
         // Wait until the file is saved
         while (true)
