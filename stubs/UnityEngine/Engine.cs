@@ -31,14 +31,16 @@ namespace UnityEngine
             Time.deltaTime = deltaTime;
             List<IEnumerator> resumedNow = waitingForNextFrame;
             waitingForNextFrame = new List<IEnumerator>();
-            foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToList())
+            // Behaviours added during Start are not in the list: they start next frame.
+            List<MonoBehaviour> behaviours = components.OfType<MonoBehaviour>().ToList();
+            foreach (MonoBehaviour behaviour in behaviours)
             {
                 if (behaviour.gameObject.activeInHierarchy && started.Add(behaviour))
                 {
                     Send(behaviour, "Start");
                 }
             }
-            foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToList())
+            foreach (MonoBehaviour behaviour in behaviours)
             {
                 if (behaviour.gameObject.activeInHierarchy && started.Contains(behaviour))
                 {
