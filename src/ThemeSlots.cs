@@ -73,9 +73,9 @@ public class ThemeSlots : MonoBehaviour {
             GenerateSlot(i, themeChoice);
             index = themeChoices.NextIndex(index);
         }
-        ThemeChoice initialThem = themeChoices.Get(initialIndex);
-        initialThem.Activate();
-        openButtonLabel.text = initialThem.DisplayName;
+        ThemeChoice initialTheme = themeChoices.Get(initialIndex);
+        initialTheme.Activate();
+        openButtonLabel.text = initialTheme.DisplayName;
     }
 
     /// <summary>
@@ -170,8 +170,8 @@ public class ThemeSlots : MonoBehaviour {
     private void GenerateSlot(int index, ThemeChoice themeChoice) {
         // Order matters: SetParent comes before SetThemeChoice so its scale reset applies after
         // reparenting.
-        GameObject gameObject = Instantiate(themeSlotPrefab) as GameObject;
-        ThemeSlot slot = gameObject.GetComponent<ThemeSlot>();
+        GameObject slotObject = Instantiate(themeSlotPrefab) as GameObject;
+        ThemeSlot slot = slotObject.GetComponent<ThemeSlot>();
         slot.Index = index;
         slot.SetParent(this);
         slot.SetThemeChoice(themeChoice);
