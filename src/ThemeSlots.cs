@@ -135,9 +135,7 @@ public class ThemeSlots : MonoBehaviour {
                 currentXInput = InputUtility.GetInputPosition().x;
                 float diff = currentXInput - beforeXInput;
                 for (int i = 0; i < size; i++) {
-                    float floatIndex = slots[i].XPos;
-                    floatIndex += diff * xInputScale;
-                    slots[i].XPos = floatIndex;
+                    slots[i].XPos += diff * xInputScale;
                 }
                 beforeXInput = InputUtility.GetInputPosition().x;
             }
@@ -151,14 +149,10 @@ public class ThemeSlots : MonoBehaviour {
                 // grid, so it is moved by offset - slotSpace. Example: offset 600 puts the new
                 // centre at -1320 and slot 0 at -5160.
                 ShiftLeft();
-                float slot0Pos = slots[0].XPos;
-                slot0Pos += (offset - slotSpace);
-                slots[0].XPos = slot0Pos;
+                slots[0].XPos += offset - slotSpace;
             } else if (offset < -threshold) {
                 ShiftRight();
-                float slot4Pos = slots[4].XPos;
-                slot4Pos += (offset + slotSpace);
-                slots[4].XPos = slot4Pos;
+                slots[size - 1].XPos += offset + slotSpace;
             }
             // beforeOffset is read after any shift, so the 600 example eases from -1320 to 0.
             isFinishingSwipe = true;
