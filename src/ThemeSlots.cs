@@ -164,7 +164,7 @@ public class ThemeSlots : MonoBehaviour {
     private void GenerateSlot(int index, ThemeChoice themeChoice) {
         // Order matters: SetParent comes before SetThemeChoice so its scale reset applies after
         // reparenting.
-        GameObject slotObject = Instantiate(themeSlotPrefab) as GameObject;
+        GameObject slotObject = Instantiate(themeSlotPrefab);
         ThemeSlot slot = slotObject.GetComponent<ThemeSlot>();
         slot.Index = index;
         slot.SetParent(this);

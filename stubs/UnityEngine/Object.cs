@@ -14,16 +14,16 @@ namespace UnityEngine
         /// <summary>
         /// A copy of a GameObject with copies of its components, at the root of the scene.
         /// </summary>
-        public static Object Instantiate(Object original)
+        public static T Instantiate<T>(T original) where T : Object
         {
-            GameObject source = (GameObject)original;
+            GameObject source = original as GameObject;
             GameObject copy = new GameObject(source.name + "(Clone)");
             copy.SetActive(source.activeSelf);
             foreach (Component component in source.components)
             {
                 copy.Attach(component.Copy());
             }
-            return copy;
+            return copy as T;
         }
 
         /// <summary>
