@@ -287,8 +287,8 @@ public class ZoomPanCamera : MonoBehaviour
         // ahead.
         basePosition.z = beforeReset.z; // 真正面に至ったときに位置が変わってしまわないように
         resetRate = 0;
-        // The speed is inversely proportional to the distance, so a reset takes about the same
-        // time regardless of how far the camera moved.
+        // The speed is divided by the distance, so the camera returns at resetSpeed units a
+        // second: the farther it moved, the longer the reset takes.
         resetRateSpeed = resetSpeed / (beforeReset - basePosition).magnitude;
         preFov = selfCamera.fieldOfView;
     }
